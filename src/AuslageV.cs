@@ -84,6 +84,30 @@ namespace AltaNor
         {
             AddCard(SrcCard, DestCol, FaceCode.FaceUp);
         }
+        public void AddCard(Card SrcCard, int DestCol, FaceCode Face)
+        {
+            Cards[DestCol, ++actCard[DestCol]] = SrcCard;
+            SrcCard.PicX = XBasis + DestCol * CWidth;
+            SrcCard.PicY = YBasis + actCard[DestCol] * qc.Offset;
+            SrcCard.Area = AreaCode.Auslage;
+            SrcCard.PosC = DestCol;
+            SrcCard.PosR = actCard[DestCol];
+            SrcCard.Face = Face;
+            qc.DealCard(SrcCard.CardNr, SrcCard.PicX, SrcCard.PicY);
+        }
+        /// <summary>
+        /// Returns null when the column is empty; otherwise takes the top card off the native
+        /// table and pops it.
+        /// </summary>
+        public Card RemoveCard(int SrcCol)
+        {
+            if (actCard[SrcCol] < 0)
+                return null;
+            else {
+                qc.RemoveCard(Cards[SrcCol, actCard[SrcCol]].CardNr);
+                return Cards[SrcCol, actCard[SrcCol]--];
+            }
+        }
         public void AddRange(Card[] CardList, int DestCol)
         {
             for (int Nr = 0; Nr < CardList.Length; Nr++)
