@@ -47,8 +47,8 @@ namespace AltaNor
         #region Private-Funktionen
         public int ColToX(int Col)
         {
-            // Columns above 3 move right by NrEmpty slots to leave the gap in the middle.
-            return ((Col > 3) ? Col + NrEmpty : Col) * CWidth + XBasis;
+            // Columns from NrCols/2 on move right by NrEmpty slots to leave the gap in the middle.
+            return ((Col >= NrCols / 2) ? Col + NrEmpty : Col) * CWidth + XBasis;
         }
         #endregion
         #region Pblic-Funktionen
@@ -81,7 +81,7 @@ namespace AltaNor
         public int XToCol(int X)
         {
             int x = X - XBasis;
-            // Mirrors ColToX, but with the split at NrCols/2. The two only agree for 8 columns.
+            // Mirrors ColToX, with the same split at NrCols/2.
             if (x > (NrCols / 2) * CWidth)
                 x -= NrEmpty * CWidth;
             return x / CWidth;
@@ -111,6 +111,19 @@ namespace AltaNor
         #endregion
 
         #region Public-Functions
+        public void AddCard(Card SrcCard, int DestCol)
+        {
+            Cards[DestCol] = SrcCard;
+            ++actCard[DestCol];
+            ++FCount;
+            SrcCard.PicX = ColToX(DestCol);
+            SrcCard.PicY = YBasis;
+            SrcCard.Area = AreaCode.Ablage;
+            SrcCard.PosC = DestCol;
+            SrcCard.PosR = actCard[DestCol];
+            SrcCard.Face = FaceCode.FaceUp;
+            qc.DealCard(SrcCard.CardNr, SrcCard.PicX, YBasis);
+        }
         /// <summary>
         /// An empty column accepts the Ace of its SuitList suit; otherwise the card must match the
         /// suit and be one rank higher.
