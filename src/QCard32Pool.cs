@@ -155,12 +155,12 @@ namespace AltaNor
         #region Constructor
         public QCard32Pool(System.IntPtr Handle, int BackNr, int Offset)
         {
-            // The library is initialised before the single-instance check, so a second call still
-            // runs InitializeDeckQC before it throws.
-            if (InitializeDeckQC(Handle) == 0)
-                throw new QCard32Exception("LadeProblem bei QCard32.DLL");
+            // The single-instance check comes first, so a second call throws before it could
+            // initialise the library again.
             if (!FirstTime)
                 throw new QCard32Exception("Nur eine Instanz von QCard32Pool zulässig");
+            if (InitializeDeckQC(Handle) == 0)
+                throw new QCard32Exception("LadeProblem bei QCard32.DLL");
             PaintHandle = Handle;
             FirstTime = false;
             FBackNr = BackNr;
