@@ -170,8 +170,9 @@ namespace AltaNor
         #endregion
         /// <summary>
         /// Each further empty column adds its running count to ges, giving 1+2+...+k for k empty
-        /// columns. It then adds one when the target column is occupied, or subtracts one when the
-        /// target is itself empty. Example: 2 empty columns and an occupied target give 1+2+1 = 4.
+        /// columns. It then adds one when the target column is occupied. An empty target is no help,
+        /// so there the last running count is taken back before the one is added. Example: 2 empty
+        /// columns give 1+2+1 = 4 on an occupied target, and 1+1 = 2 when one of them is the target.
         /// </summary>
         public bool IsEnoughSpace(int anzCard, int PosC)
         {
@@ -186,7 +187,7 @@ namespace AltaNor
             if (actCard[PosC] >= 0)
                 ++ges;
             else
-                --ges;
+                ges -= cntCol - 1;
             return (ges >= anzCard);
         }
     

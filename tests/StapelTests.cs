@@ -101,11 +101,15 @@ namespace AltaNor.Tests
             Assert.True(a.IsUpDownSuit(new Card(39), 1));
             Assert.False(a.IsUpDownSuit(new Card(52), 1));
             Assert.True(a.IsUpDownSuit(new Card(52), 2));
-            // IsEnoughSpace with two empty columns: 1+2, one more on an occupied target, one less on an empty one
+            // IsEnoughSpace with two empty columns: 1+2+1 on an occupied target, 1+1 on an empty one
             Assert.True(a.IsEnoughSpace(4, 0));
             Assert.False(a.IsEnoughSpace(5, 0));
             Assert.True(a.IsEnoughSpace(2, 2));
             Assert.False(a.IsEnoughSpace(3, 2));
+            // the only empty column is the target: room for the one card that goes onto it
+            a.AddCard(new Card(5), 3);
+            Assert.True(a.IsEnoughSpace(1, 2));
+            Assert.False(a.IsEnoughSpace(2, 2));
         }
 
         [Fact]
