@@ -113,9 +113,7 @@ namespace AltaNor
             if (FID != 1) {
                 for (int I = 0; I < 10; I++) {
                     for (int i = 0; i < anzCards; i++) {
-                        // The upper bound of Random.Next is exclusive, so j never picks the last
-                        // index; the last slot only changes when it is i.
-                        int j = rnd.Next(0, anzCards - 1);
+                        int j = rnd.Next(0, anzCards);
                         int n = al[i];
                         al[i] = al[j];
                         al[j] = n;
