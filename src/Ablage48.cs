@@ -131,33 +131,33 @@ namespace AltaNor
         public bool IsAscendingSuit(Card SrcCard, int DestCol)
         {
             int i;
-            SuitCode col;
-            Card SrcCrd = TopMostCard(DestCol);
-            if (SrcCrd == null) {
-                col = SuitList[DestCol];
+            SuitCode suit;
+            Card DestCard = TopMostCard(DestCol);
+            if (DestCard == null) {
+                suit = SuitList[DestCol];
                 i = 0;
             } else {
-                col = SrcCrd.Suit;
-                i = (int)SrcCrd.Value;
+                suit = DestCard.Suit;
+                i = (int)DestCard.Value;
             }
-            return (col == SrcCard.Suit) && ((i + 1) == (int)SrcCard.Value);
+            return (suit == SrcCard.Suit) && ((i + 1) == (int)SrcCard.Value);
         }
 
         public bool IsDescendingSuit(Card SrcCard, int DestCol)
         {
             int i;
-            SuitCode col;
-            Card SrcCrd = TopMostCard(DestCol);
+            SuitCode suit;
+            Card DestCard = TopMostCard(DestCol);
 
-            if (SrcCrd == null) {
-                col = SuitList[DestCol];
+            if (DestCard == null) {
+                suit = SuitList[DestCol];
                 // 14 means an empty column starts descending with the King (13).
                 i = 14;
             } else {
-                col = SrcCrd.Suit;
-                i = (int)SrcCrd.Value;
+                suit = DestCard.Suit;
+                i = (int)DestCard.Value;
             }
-            return (col == SrcCard.Suit) && (i - 1 == (int)SrcCard.Value);
+            return (suit == SrcCard.Suit) && (i - 1 == (int)SrcCard.Value);
         }
         #endregion
     }
