@@ -89,13 +89,13 @@ namespace AltaNor
         internal static extern void SetUser1QC(int nCard, int bValue);
         [DllImport("qcard32.dll", EntryPoint = "SetUser2"
             , CallingConvention = CallingConvention.Winapi)]
-        internal static extern void SetUser2QC(int nCard, int bValue);
+        internal static extern void SetUser2QC(int nCard, int nValue);
         [DllImport("qcard32.dll", EntryPoint = "SetUser3"
             , CallingConvention = CallingConvention.Winapi)]
-        internal static extern void SetUser3QC(int nCard, int bValue);
+        internal static extern void SetUser3QC(int nCard, int nValue);
         [DllImport("qcard32.dll", EntryPoint = "SetUser4"
             , CallingConvention = CallingConvention.Winapi)]
-        internal static extern void SetUser4QC(int nCard, int bValue);
+        internal static extern void SetUser4QC(int nCard, int nValue);
         [DllImport("qcard32.dll", EntryPoint = "SetOffSet"
             , CallingConvention = CallingConvention.Winapi)]
         internal static extern void SetOffSetQC(int nValue);
@@ -123,7 +123,7 @@ namespace AltaNor
         private static extern int EndBlockDragQC(System.IntPtr hwnd, ref int nFirst, int nNumCards, int x, int y);
         [DllImport("qcard32.dll", EntryPoint = "ReturnDrag"
             , CallingConvention = CallingConvention.Winapi)]
-        private static extern void ReturnDragQC(System.IntPtr hwnd, int nCard, int nOldX, int OldY);
+        private static extern void ReturnDragQC(System.IntPtr hwnd, int nCard, int nOldX, int nOldY);
         [DllImport("qcard32.dll", EntryPoint = "ReturnBlockDrag"
             , CallingConvention = CallingConvention.Winapi)]
         private static extern void ReturnBlockDragQC(System.IntPtr hwnd, ref int nFirst, int nNumCards, int x, int y);
